@@ -59,8 +59,8 @@ public class Ads : MonoBehaviour
                 Advertisement.Initialize(UnityAndroidAdID);
             }
             ChartboostSDK.Chartboost.cacheMoreApps(ChartboostSDK.CBLocation.Default);
-            // Handlers are added once per Start; a second Ads component would run Start too and
-            // attach them again, firing each callback twice.
+            // Handlers are added once per Start and removed in OnDestroy; a second live Ads component
+            // would run Start too and attach them again, firing each callback twice.
             Prime31.AdMobAndroidManager.dismissingScreenEvent += dismissingScreenEvent;
             Prime31.AdMobAndroidManager.failedToReceiveAdEvent += failedToReceiveAdEvent;
             Prime31.AdMobAndroidManager.leavingApplicationEvent += leavingApplicationEvent;
@@ -170,6 +170,23 @@ public class Ads : MonoBehaviour
     void Update()
     {
        
+    }
+
+    void OnDestroy()
+    {
+        Prime31.AdMobAndroidManager.dismissingScreenEvent -= dismissingScreenEvent;
+        Prime31.AdMobAndroidManager.failedToReceiveAdEvent -= failedToReceiveAdEvent;
+        Prime31.AdMobAndroidManager.leavingApplicationEvent -= leavingApplicationEvent;
+        Prime31.AdMobAndroidManager.presentingScreenEvent -= presentingScreenEvent;
+        Prime31.AdMobAndroidManager.receivedAdEvent -= receivedAdEvent;
+        Prime31.AdMobAndroidManager.interstitialDismissingScreenEvent -= interstitialDismissingScreenEvent;
+        Prime31.AdMobAndroidManager.interstitialFailedToReceiveAdEvent -= interstitialFailedToReceiveAdEvent;
+        Prime31.AdMobAndroidManager.interstitialLeavingApplicationEvent -= interstitialLeavingApplicationEvent;
+        Prime31.AdMobAndroidManager.interstitialPresentingScreenEvent -= interstitialPresentingScreenEvent;
+        Prime31.AdMobAndroidManager.interstitialReceivedAdEvent -= interstitialReceivedAdEvent;
+        ChartboostSDK.Chartboost.didFailToLoadInterstitial -= cb_failad;
+        ChartboostSDK.Chartboost.didDismissInterstitial -= cb_dismiss;
+        ChartboostSDK.Chartboost.didClickInterstitial -= cb_dismiss;
     }
 
 

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine, not the engine: only the members that src/Ads.cs and the start call.
-// A scene is a name; loading one destroys every object not kept by DontDestroyOnLoad.
+// A scene is a name; loading one destroys every object not kept by DontDestroyOnLoad, calling OnDestroy.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -19,6 +20,7 @@ namespace UnityEngine
         {
             alive.Remove(obj);
             (obj as GameObject)?.components.ForEach(Destroy);
+            obj.GetType().GetMethod("OnDestroy", BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke(obj, null);
         }
 
         public static implicit operator bool(Object obj) { return obj != null && alive.Contains(obj); }

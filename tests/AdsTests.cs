@@ -96,6 +96,13 @@ public class AdsTests
             Ads.Instance.showInterstitial();
         var pair = new[] { "AdMob: interstitial shown", "Unity Ads: video shown", "AdMob: interstitial shown", "Chartboost: interstitial shown at HomeScreen" };
         Assert.Equal(pair.Concat(pair), Shown());
+
+        // A manager destroyed and made again leaves none of its callbacks behind.
+        UnityEngine.Object.Destroy(Ads.Instance.gameObject);
+        Preload.Main();
+        Shown();
+        Ads.Instance.showInterstitial();
+        Assert.Equal(new[] { "AdMob: interstitial shown", "Unity Ads: video shown" }, Shown());
     }
 
     [Fact]
