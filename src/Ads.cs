@@ -50,6 +50,7 @@ public class Ads : MonoBehaviour
     // Use this for initialization
     IEnumerator Start()
     {
+        DontDestroyOnLoad(gameObject);
         if (isFree)
         {
             Prime31.AdMobAndroid.requestInterstital(admobAndroidInter);

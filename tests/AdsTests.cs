@@ -1,6 +1,8 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using ChartboostSDK;
 using Prime31;
 using UnityEngine;
@@ -62,6 +64,14 @@ public class AdsTests
         var created = Ads.Instance;
         Assert.NotSame(placed, created);
         Assert.Equal("Admanager", created.gameObject.name);
+
+        // One placed in Preload outlives the menu load of its own Start, with Instance untouched.
+        Application.LoadLevel("Preload");
+        var preloaded = new GameObject("Preload").AddComponent<Ads>();
+        var start = (IEnumerator)typeof(Ads).GetMethod("Start", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(preloaded, null);
+        while (start.MoveNext()) { }
+        Assert.Equal("CS_StartMenu", Application.loadedLevelName);
+        Assert.True(preloaded);
     }
 
     [Fact]
