@@ -17,8 +17,8 @@ public class Ads : MonoBehaviour
 			if (!_instance) {
 				_instance = FindObjectOfType (typeof(Ads)) as Ads;
 				if (!_instance) {
-					GameObject NotiRoot = new GameObject ("Admanager");
-					_instance = NotiRoot.AddComponent<Ads> ();
+					GameObject managerObject = new GameObject ("Admanager");
+					_instance = managerObject.AddComponent<Ads> ();
 				} else {
 					_instance.gameObject.name = "Admanager";
 				}
